@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ScoreTirgger : MonoBehaviour {
+    private void OnTriggerEnter(Collider col) {
+        if (col.tag == "AI") {
+        }
+    }
+}

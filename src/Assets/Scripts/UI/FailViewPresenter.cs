@@ -1,0 +1,35 @@
+using System;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class FailViewPresenter : ViewPresenterMono<FailViewPresenter, FailView>
+{
+    public void UpdateTime()
+    {
+        ViewComponent.UseTime = (int) (Time.time - GameMgr.Instance.startPlayTime);
+        ViewComponent.BestTime = (int) PlayerManager.Instance.player.GetBestTime(PlayerManager.Instance.player.curLevel);
+    }
+
+    public override void ShowPanel()
+    {
+        base.ShowPanel();
+    }
+
+    protected override void Execute(string vv, object o)
+    {
+        base.Execute(vv, o);
+        FailViewEvent successEvent = (FailViewEvent) Enum.Parse(typeof(FailViewEvent), vv);
+        switch (successEvent)
+        {
+            case FailViewEvent.Restart:
+                SceneManager.LoadScene(SceneManager.GetActiveScene().name);
+                break;
+            case FailViewEvent.Menu:
+                SceneManager.LoadScene(GameMgr.Instance.garageName);
+                break;
+            default:
+                throw new ArgumentOutOfRangeException();
+        }
+        SoundManager.Instance.PlayAudio("click");
+    }
+}
