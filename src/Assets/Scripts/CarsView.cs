@@ -106,6 +106,9 @@ public class CarsView : ViewMono<CarsViewPresenter>
 
     public void ShowCar(string carName)
     {
+        DestroyCar();
+        CurrCarObj = (GameObject)Instantiate(ResManager.Instance.LoadPrefab(carName), CarPos.position, CarPos.rotation);
+        CurrCarObj.transform.SetParent(CarPos);
     }
 
     public void ActiveDown()
@@ -166,19 +169,19 @@ public class CarsView : ViewMono<CarsViewPresenter>
         base.HidePanel();
     }
 
-    public void UpdateUpSpeed(bool b)
+    public void UpdateUpSpeed(bool b = true)
     {
         this.GetButton("btnUpSpeed").interactable = b;
     }
-    public void UpdateUpFuel(bool b)
+    public void UpdateUpFuel(bool b = true)
     {
         this.GetButton("btnUpFuel").interactable = b;
     }
-    public void UpdateUpAcc(bool b)
+    public void UpdateUpAcc(bool b = true)
     {
         this.GetButton("btnUpAcc").interactable = b;
     }
-    public void UpdateUpBrake(bool b)
+    public void UpdateUpBrake(bool b = true)
     {
         this.GetButton("btnUpBrake").interactable = b;
     }

@@ -83,7 +83,7 @@ public class GameView : ViewMono<GameViewPresenter>
             case "btnHorn":
                 if (OnSendMessage != null)
                 {
-                    OnSendMessage(GameViewEvent.Pause.ToString(), b);
+                    OnSendMessage(GameViewEvent.Horn.ToString(), b);
                 }
                 break;
             case "btnPause":

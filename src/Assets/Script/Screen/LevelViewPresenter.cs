@@ -42,7 +42,7 @@ public class LevelViewPresenter : ViewPresenterMono<LevelViewPresenter,LevelView
 
                 break;
             case LevelViewEvent.Share:
-
+                ShareViewPresenter.Instance.ShowPanelAndMore();
                 break;
 
         }

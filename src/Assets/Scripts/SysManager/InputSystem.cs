@@ -95,26 +95,6 @@ public class InputSystem : MonoBehaviour {
         if (!lineCarControl) {
             return;
         }
-        if (accelInput) {
-            curAc = Vector3.Lerp(curAc, Input.acceleration - Vector3.zero, Time.deltaTime / accelSmooth);
-            GetAxisH = Mathf.Clamp(curAc.x * accelSensibility, -1f, 1f);
-            steerInput = GetAxisH;
-            steerInput = steerInput * 1.5f;
-        }
-        if (sWheelControl) {
-            steerInput = steeringWheel.GetClampedValue();
-        }
-        if (arrowInput) {
-            if (left) {
-                steerInput = Mathf.Lerp(steerInput, -1f, Time.deltaTime * 5f);
-            }
-            if (right) {
-                steerInput = Mathf.Lerp(steerInput, 1f, Time.deltaTime * 5f);
-            }
-            if (!left && !right) {
-                steerInput = Mathf.Lerp(steerInput, 0f, Time.deltaTime * 5f);
-            }
-        }
         if (controllType == InputType.Mobile) {
             if (Input.GetKeyDown(KeyCode.W)) {
                 motorInput = 1f;
@@ -147,6 +127,26 @@ public class InputSystem : MonoBehaviour {
             }
             if (Input.GetKeyDown(KeyCode.C)) {
                 camManager.NextCam();
+            }
+        }
+        if (accelInput) {
+            curAc = Vector3.Lerp(curAc, Input.acceleration - Vector3.zero, Time.deltaTime / accelSmooth);
+            GetAxisH = Mathf.Clamp(curAc.x * accelSensibility, -1f, 1f);
+            steerInput = GetAxisH;
+            steerInput = steerInput * 1.5f;
+        }
+        if (sWheelControl) {
+            steerInput = steeringWheel.GetClampedValue();
+        }
+        if (arrowInput) {
+            if (left) {
+                steerInput = Mathf.Lerp(steerInput, -1f, Time.deltaTime * 5f);
+            }
+            if (right) {
+                steerInput = Mathf.Lerp(steerInput, 1f, Time.deltaTime * 5f);
+            }
+            if (!left && !right) {
+                steerInput = Mathf.Lerp(steerInput, 0f, Time.deltaTime * 5f);
             }
         }
     }

@@ -44,12 +44,15 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
             case CarsViewEvent.Rate:
                 break;
             case CarsViewEvent.Share:
+                ShareViewPresenter.Instance.ShowPanelAndMore();
                 break;
             case CarsViewEvent.FreeCoins:
                 break;
             case CarsViewEvent.Rank:
                 break;
             case CarsViewEvent.Level:
+                HidePanel();
+                LevelViewPresenter.Instance.ShowPanel();
                 break;
             case CarsViewEvent.Set:
                 SetViewPresenter.Instance.ShowSeting();
@@ -130,6 +133,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
 
     public void ShowCurrCar()
     {
+        ShowCar(CarManager.Instance.currentCar.name, CarManager.Instance.currentCar);
         ViewComponent.UpdateCar2Info(CarManager.Instance.cars[1]);
         ViewComponent.UpdateCar3Info(CarManager.Instance.cars[2]);
     }
@@ -149,6 +153,11 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
 
     private void ShowCar(string carName, Car carInfo)
     {
+        ViewComponent.ShowCar(carName);
+        lineCarControl = ViewComponent.CurrCarObj.GetComponent<LineCarControl>();
+        lineCarControl.bodyMaterial.SetColor("_DiffuseColor", carInfo.color);
+        ViewComponent.UpdateInfo(carInfo);
+        UpdateBtnUpgrade();
     }
 
     public void UpdateCoin()

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ResManager : Single<ResManager>
+{
+    public Object LoadPrefab(string path)
+    {
+        return Resources.Load(path);
+    }
+}
