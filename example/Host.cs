@@ -150,6 +150,13 @@ public static partial class Host
                 Console.WriteLine("image " + go.name + " fill=" + image.fillAmount.ToString("0.##", CultureInfo.InvariantCulture)
                     + " sprite=" + (sprite != null ? sprite.name : "none"));
             }
+            else if (go.tag == "Player" || go.tag == "AI" || go.name.StartsWith("RoadPiece"))
+            {
+                // where the cars and the road pieces are, as a player would see them move
+                Console.WriteLine((go.name.StartsWith("Road") ? "road " : "car ") + go.name + " x="
+                    + go.transform.position.x.ToString("0.#", CultureInfo.InvariantCulture)
+                    + " z=" + go.transform.position.z.ToString("0.#", CultureInfo.InvariantCulture));
+            }
         }
     }
 
