@@ -97,8 +97,6 @@ namespace UnityEngine
             }
         }
 
-        public bool CompareTag(string t) => tag == t;
-
         public T AddComponent<T>() where T : Component
         {
             var c = (T)Activator.CreateInstance(typeof(T));
@@ -114,8 +112,6 @@ namespace UnityEngine
         public T GetComponent<T>() => components.Where(c => !c.destroyed).OfType<T>().FirstOrDefault();
 
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
-
-        public T GetComponentInChildren<T>() => transform.GetComponentsInChildren<T>().FirstOrDefault();
 
         public void SendMessage(string methodName, SendMessageOptions options)
         {
@@ -149,8 +145,6 @@ namespace UnityEngine
         public T GetComponent<T>() => owner.GetComponent<T>();
 
         public T[] GetComponents<T>() => owner.GetComponents<T>();
-
-        public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
@@ -200,13 +194,9 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
 
-        public void StopAllCoroutines() => Engine.coroutines.RemoveAll(c => c.owner == this);
-
         public void Invoke(string methodName, float time) => Engine.invokes.Add(new Invocation(this, methodName, Time.time + time));
 
         public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
-
-        public static void print(object message) => Debug.Log(message);
     }
 
     public class Transform : Component
@@ -239,8 +229,6 @@ namespace UnityEngine
             Engine.Refresh(gameObject);
         }
 
-        public int childCount => children.Count;
-
         public Transform GetChild(int index) => children[index];
 
         public Transform Find(string childName) => children.FirstOrDefault(c => c.name == childName);
@@ -270,8 +258,6 @@ namespace UnityEngine
         }
 
         public Vector3 right => rotation * Vector3.right;
-
-        public Vector3 forward => rotation * Vector3.forward;
 
         public void Translate(Vector3 translation) => position += rotation * translation;
 

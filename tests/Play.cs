@@ -67,6 +67,14 @@ static class Play
         }
     }
 
+    // The car driven 2 s at full throttle into a slow AI car ahead in its lane; what was printed until the over screen.
+    public static string Crash()
+    {
+        Run("key W up", "key W down", "wait 2");
+        Ai(0f, 8f, 5f);
+        return Run("wait 1.2");
+    }
+
     // An AI car from the pool, driving forward at x, dz metres ahead of the player's car.
     public static GameObject Ai(float x, float dz, float speed)
     {

@@ -159,10 +159,8 @@ public class RaceTests
         Play.NoTraffic();
         GameMgr.Instance.score = 10;
         GameMgr.Instance.coins = 28;
-        Play.Run("key W down", "wait 2");
-        Play.Ai(0f, 8f, 5f);
-        Assert.Contains("audio: Collsion", Play.Run("wait 0.2"));
-        string shown = Play.Run("wait 1", "show");
+        Assert.Contains("audio: Collsion", Play.Crash());
+        string shown = Play.Run("show");
         Assert.Contains("image imgCrashed", shown);
         Assert.Contains("button btnFree", shown);
         Assert.Contains("image imgCar fill=1 sprite=Car1", shown);
@@ -187,9 +185,7 @@ public class RaceTests
     {
         Play.Race();
         Play.NoTraffic();
-        Play.Run("key W down", "wait 2");
-        Play.Ai(0f, 8f, 5f);
-        Play.Run("wait 1.2");
+        Play.Crash();
         Assert.Contains("ad: rewarded video", Play.Run("click btnFree"));
         Assert.False(GameMgr.Instance.over);
         Assert.Equal(GameState.PLAY, GameMgr.Instance.GameState);
@@ -205,18 +201,16 @@ public class RaceTests
     {
         Play.Race();
         Play.NoTraffic();
-        Play.Run("key W down", "wait 2");
-        Play.Ai(0f, 8f, 5f);
-        Play.Run("wait 1.2", "click btnCancel");
+        Play.Crash();
+        Play.Run("click btnCancel");
         Assert.True(Play.Find("imgOver"));
         Assert.False(Play.Find("imgCrashed"));
         Play.Run("click btnRestart");
         Assert.False(GameMgr.Instance.over);
         Assert.True(Car.transform.position.z < 5f);
         Play.NoTraffic();
-        Play.Run("key W up", "key W down", "wait 2");
-        Play.Ai(0f, 8f, 5f);
-        Assert.Contains("scene Garage", Play.Run("wait 1.2", "click btnCancel", "click btnMenu", "show"));
+        Play.Crash();
+        Assert.Contains("scene Garage", Play.Run("click btnCancel", "click btnMenu", "show"));
     }
 
     [Fact]

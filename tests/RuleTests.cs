@@ -78,14 +78,11 @@ public class RuleTests
         Play.Race();
         Play.NoTraffic();
         GameMgr.Instance.coins = 14;
-        Play.Run("key W down", "wait 2");
-        Play.Ai(0f, 8f, 5f);
-        Play.Run("wait 1.2", "click btnFree");
+        Play.Crash();
+        Play.Run("click btnFree");
         Assert.Equal(14, Player.coins);
         GameMgr.Instance.coins = 28;
-        Play.Run("key W up", "key W down", "wait 2");
-        Play.Ai(0f, 8f, 5f);
-        Play.Run("wait 1.2");
+        Play.Crash();
         Assert.Equal(28, Player.coins);
         Assert.Equal("28", Play.Text("txtCoins"));
     }
