@@ -7,7 +7,6 @@ namespace admob
 {
     public class AdmobEvent
     {
-        public const string onAdLoaded = "onAdLoaded";
         public const string onAdClosed = "onAdClosed";
         public const string onRewarded = "onRewarded";
     }
