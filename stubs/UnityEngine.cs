@@ -96,7 +96,7 @@ namespace UnityEngine
             while (any)
             {
                 any = false;
-                foreach (var mb in Behaviours().Where(b => !b.started))
+                foreach (var mb in Behaviours())
                 {
                     if (mb.running && !mb.started)
                     {
@@ -291,13 +291,14 @@ namespace UnityEngine
         {
             var colliders = Objects().Where(o => o.activeInHierarchy)
                 .SelectMany(o => o.GetComponents<Collider>()).Where(c => c.enabled).ToList();
+            var roots = colliders.Select(c => Root(c.transform)).ToList();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
             {
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider a = colliders[i], b = colliders[j];
-                    if (Root(a.transform) != Root(b.transform) && Overlap(a, b))
+                    if (roots[i] != roots[j] && Overlap(a, b))
                     {
                         now.Add((a, b));
                     }
