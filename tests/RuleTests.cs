@@ -88,6 +88,22 @@ public class RuleTests
     }
 
     [Fact]
+    public void ASecondHitInTheCrashSecondLeavesTheContinueRunning()
+    {
+        Play.Race();
+        Play.NoTraffic();
+        GameMgr.Instance.coins = 14;
+        Play.Run("key W down", "wait 2");
+        Play.Ai(0f, 8f, 5f);
+        Play.Ai(0.5f, 9f, 5f);
+        Play.Run("wait 1.5", "click btnFree");
+        float z = Play.Car.transform.position.z;
+        Play.Run("wait 1");
+        Assert.True(Play.Car.transform.position.z - z > 10f);
+        Assert.Equal(14, Player.coins);
+    }
+
+    [Fact]
     public void NoScoreBelowEightyOrOnceOver()
     {
         Play.Race();

@@ -73,6 +73,11 @@ public class GameMgr : Single<GameMgr>
 
     public void CarCollision()
     {
+        // a second hit while the run is already over changes nothing
+        if (GameState == GameState.OVER)
+        {
+            return;
+        }
         GameState = GameState.OVER;
         Player player = PlayerManager.Instance.player;
         PlayerManager.Instance.AddCoins(coins - paidCoins);
