@@ -155,9 +155,21 @@ public static partial class Host
                 // where the cars and the road pieces are, as a player would see them move
                 Console.WriteLine((go.name.StartsWith("Road") ? "road " : "car ") + go.name + " x="
                     + go.transform.position.x.ToString("0.#", CultureInfo.InvariantCulture)
-                    + " z=" + go.transform.position.z.ToString("0.#", CultureInfo.InvariantCulture));
+                    + " z=" + go.transform.position.z.ToString("0.#", CultureInfo.InvariantCulture) + Colour(go));
             }
         }
+    }
+
+    // " colour=R,G,B" of the player's car body, or nothing for other objects.
+    static string Colour(GameObject go)
+    {
+        LineCarControl control = go.GetComponent<LineCarControl>();
+        if (control == null)
+        {
+            return "";
+        }
+        Color c = control.bodyMaterial.GetColor("_DiffuseColor");
+        return " colour=" + string.Join(",", new[] { c.r, c.g, c.b }.Select(v => v.ToString("0.##", CultureInfo.InvariantCulture)));
     }
 
     // The n-th (from 1) active object named w[1], or null after saying there is none.
