@@ -56,7 +56,7 @@ public class RaceTests
         Assert.True(Car.transform.position.x > x + 0.3f);
         x = Car.transform.position.x;
         Play.Run("click btnPause", "click btnButton", "click btnResume", "down btnSteerLeft", "wait 0.5", "up btnSteerLeft");
-        Assert.True(Car.transform.position.x < x);
+        Assert.True(Car.transform.position.x < x - 0.3f);
         x = Car.transform.position.x;
         Play.Run("key D down", "wait 0.5", "key D up");
         Assert.True(Car.transform.position.x > x);
@@ -126,6 +126,12 @@ public class RaceTests
         Assert.False(behind.activeSelf);
         Assert.DoesNotContain(behind, active);
         Assert.Same(behind, PoolManager.Instance.GetObject("CarAI0", true));
+        CarAI changer = Play.Ai(2f, 20f, 20f).GetComponent<CarAI>();
+        changer.gameObject.SendMessage("BeforeGetObject", SendMessageOptions.DontRequireReceiver);
+        changer.type = AIType.Chanage;
+        float lane = changer.transform.position.x;
+        Play.Run("wait 40");
+        Assert.NotEqual(lane, changer.transform.position.x);
     }
 
     [Fact]

@@ -72,7 +72,11 @@ public class CarAI : AI {
     }
 
     private void FixedUpdate() {
-        MoveVertical();
+        if (type == AIType.Chanage) {
+            MoveChanage();
+        } else {
+            MoveVertical();
+        }
         if (transform.position.y < -5f) {
             PoolManager.Instance.HideObjet(gameObject, true);
         }

@@ -108,7 +108,10 @@ public class InputSystem : MonoBehaviour {
             if (Input.GetKeyUp(KeyCode.S)) {
                 handBrake = 0;
             }
-            steerInput = Input.GetAxis("Horizontal");
+            // the arrow buttons steer from the last frame's value; the keys' axis takes over while pressed
+            if (!arrowInput || Input.GetAxis("Horizontal") != 0f) {
+                steerInput = Input.GetAxis("Horizontal");
+            }
             if (Input.GetKeyDown(KeyCode.R)) {
                 reversing = !reversing;
                 if (reverseImage) {
