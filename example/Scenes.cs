@@ -243,7 +243,7 @@ public static partial class Host
         control.bodyRotationZ = 3f;
         control.bodyRotationSpeed = 5f;
         control.pitch = 1f;
-        control.camerZ = 0.2f;
+        control.cameraZ = 0.2f;
         LineCarAudio carAudio = car.AddComponent<LineCarAudio>();
         carAudio.source = car.AddComponent<AudioSource>();
         carAudio.m_AudioClip = Resources.Load<AudioClip>("Sounds/engine");

@@ -117,7 +117,7 @@ public class GarageTests
         Play.Run("click btnPlay", "click btnSet", "click btnSound");
         Assert.Equal("Off", Play.Text("txtSound"));
         Assert.True(PreviewLabs.PlayerPrefs.GetBool("Mute"));
-        Assert.False(SoundManager.Instance.musicAudioCSource.isPlaying);
+        Assert.False(SoundManager.Instance.musicAudioSource.isPlaying);
         Assert.Contains("audio: music_muscle", Play.Run("click btnSound"));
         Assert.Equal("On", Play.Text("txtSound"));
         Play.Run("click btnMirrors");

@@ -115,7 +115,7 @@ public class GameView : ViewMono<GameViewPresenter>
         SetImageState("imgNextCamForward", camId == CameraType.Forward);
     }
 
-    public void SetMissonNumber(int num)
+    public void SetMissionNumber(int num)
     {
         UpdateText("txtMisson", string.Format("MISSION {0}", num));
     }

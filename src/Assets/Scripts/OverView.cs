@@ -59,11 +59,11 @@ public class OverView : ViewMono<OverViewPresenter>
         Time.timeScale = 0.0f;
     }
 
-    public void UpdateOverInfo(Sprite sp, int score, int coins, int hightScore)
+    public void UpdateOverInfo(Sprite sp, int score, int coins, int highScore)
     {
         ImgDict["imgCar"].sprite = sp;
         TextDict["txtScore"].text = score + string.Empty;
         TextDict["txtCoins"].text = coins + string.Empty;
-        TextDict["txtHightScore"].text = hightScore + string.Empty;
+        TextDict["txtHightScore"].text = highScore + string.Empty;
     }
 }

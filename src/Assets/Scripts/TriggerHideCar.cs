@@ -12,7 +12,7 @@ public class TriggerHideCar : MonoBehaviour
     {
         if (col.tag == "AI")
         {
-            PoolManager.Instance.HideObjet(col.gameObject,true);
+            PoolManager.Instance.HideObject(col.gameObject,true);
         }
         if(col.tag == "AddTime")
         {

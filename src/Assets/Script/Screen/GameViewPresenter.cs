@@ -137,10 +137,10 @@ public class GameViewPresenter : ViewPresenterMono<GameViewPresenter,GameView>
         ViewComponent.SetCamState(camType);
     }
 
-    public void UpdateMissonNum(int num)
+    public void UpdateMissionNum(int num)
     {
 
-        ViewComponent.SetMissonNumber(num);
+        ViewComponent.SetMissionNumber(num);
 
     }
 
@@ -150,7 +150,7 @@ public class GameViewPresenter : ViewPresenterMono<GameViewPresenter,GameView>
 
         GameMgr.Instance.GameState = GameState.PLAY;
         Time.timeScale = 1.0f;
-        UpdateMissonNum(PlayerManager.Instance.player.curLevel);
+        UpdateMissionNum(PlayerManager.Instance.player.curLevel);
 
 
         if (GameMgr.Instance.lineCarControl != null)

@@ -58,14 +58,14 @@ public class OverViewPresenter : ViewPresenterMono<OverViewPresenter,OverView>
 
         if (eventName == admob.AdmobEvent.onAdClosed)
         {
-            GameMgr.Instance.CotinueGame();
+            GameMgr.Instance.ContinueGame();
         }
     }
 
-    public void UpdateOverInfo(Sprite sp,int score,int coins,int hightScore)
+    public void UpdateOverInfo(Sprite sp,int score,int coins,int highScore)
     {
 
-        ViewComponent.UpdateOverInfo(sp, score, coins, hightScore);
+        ViewComponent.UpdateOverInfo(sp, score, coins, highScore);
     }
 
 

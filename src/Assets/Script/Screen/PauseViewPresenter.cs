@@ -114,7 +114,7 @@ public class PauseViewPresenter : ViewPresenterMono<PauseViewPresenter,PauseView
 
     void SetTiltController()
     {
-        ViewComponent.SelTile();
+        ViewComponent.SelTilt();
         GameMgr.Instance.lineCarControl.wheelControl = false;
         SetController(0);
     }

@@ -70,7 +70,7 @@ public class SetViewPresenter : ViewPresenterMono<SetViewPresenter,SetView>
 
 
 
-    public void ShowSeting()
+    public void ShowSetting()
     {
         ViewComponent.ShowSetWindow();
 

@@ -78,7 +78,7 @@ public class CarAI : AI {
             MoveVertical();
         }
         if (transform.position.y < -5f) {
-            PoolManager.Instance.HideObjet(gameObject, true);
+            PoolManager.Instance.HideObject(gameObject, true);
         }
     }
 

@@ -7,7 +7,7 @@ public class CarPolice : AI {
 
     private Transform playerTransform;
 
-    private LineCarControl carControler;
+    private LineCarControl carController;
 
     private Transform cachedTransform;
 
@@ -22,9 +22,9 @@ public class CarPolice : AI {
     }
 
     private void Awake() {
-        carControler = GameMgr.Instance.lineCarControl;
-        maxSpeed = (speed = (carControler.MaxSpeed / 3.6f) * 0.95f);
-        playerTransform = carControler.transform;
+        carController = GameMgr.Instance.lineCarControl;
+        maxSpeed = (speed = (carController.MaxSpeed / 3.6f) * 0.95f);
+        playerTransform = carController.transform;
         cachedTransform = transform;
     }
 
@@ -48,7 +48,7 @@ public class CarPolice : AI {
         } else {
             follow = false;
             position.z = playerTransform.position.z + 10f;
-            cachedTransform.position = Vector3.Lerp(cachedTransform.position, position, carControler.CurrentSpeed / 3.6f * Time.deltaTime / (distance.z + 2f));
+            cachedTransform.position = Vector3.Lerp(cachedTransform.position, position, carController.CurrentSpeed / 3.6f * Time.deltaTime / (distance.z + 2f));
             cachedTransform.LookAt(position);
         }
     }

@@ -18,7 +18,7 @@ public class ObjPresenterMono<Mediator,View> : SingleMono<Mediator>  where Media
         ViewComponent.OnSendMessage += Execute;
     }
 
-    protected virtual void CleartObj()
+    protected virtual void ClearObj()
     {
         
     }

@@ -51,7 +51,7 @@ public class LineCarControl : MonoBehaviour {
 
     private float speedPointerAngleZ;
 
-    private float gearPoniterAngleZ;
+    private float gearPointerAngleZ;
 
     private float m_GearFactor;
 
@@ -76,7 +76,7 @@ public class LineCarControl : MonoBehaviour {
 
     public float pitch;
 
-    public float camerZ;
+    public float cameraZ;
 
     private Vector3 v1 = new Vector3(0f, 0f, 0.01f);
 
@@ -141,7 +141,7 @@ public class LineCarControl : MonoBehaviour {
             speed += Time.deltaTime * 10f;
             Fuel -= Time.deltaTime;
             bodyRotationX = -Mathf.Abs(bodyRotationX);
-            camerZ = Mathf.Abs(camerZ);
+            cameraZ = Mathf.Abs(cameraZ);
             if (Fuel <= 0f) {
                 useFull = false;
                 fullAudioSource.Stop();
@@ -150,22 +150,22 @@ public class LineCarControl : MonoBehaviour {
             speed += Time.deltaTime * Acc * 2f;
             bodyRotationX = -Mathf.Abs(bodyRotationX);
             lineCarAudio.p = Mathf.Lerp(lineCarAudio.p, pitch, Time.deltaTime * 10f);
-            camerZ = Mathf.Abs(camerZ);
+            cameraZ = Mathf.Abs(cameraZ);
         } else if (accel == 0f && brake == 1) {
             speed -= Time.deltaTime * Brake;
             bodyRotationX = Mathf.Abs(bodyRotationX);
             lineCarAudio.p = Mathf.Lerp(lineCarAudio.p, 0f, Time.deltaTime * 10f);
-            camerZ = -Mathf.Abs(camerZ);
+            cameraZ = -Mathf.Abs(cameraZ);
         } else if (accel == 0f && brake == 0) {
             speed -= Time.deltaTime * 3f;
             bodyRotationX = -Mathf.Abs(bodyRotationX);
             lineCarAudio.p = Mathf.Lerp(lineCarAudio.p, 0f, Time.deltaTime * 10f);
-            camerZ = -Mathf.Abs(camerZ);
+            cameraZ = -Mathf.Abs(cameraZ);
         } else if (accel == 1f && brake == 1) {
             speed -= Time.deltaTime * Brake;
             bodyRotationX = Mathf.Abs(bodyRotationX);
             lineCarAudio.p = Mathf.Lerp(lineCarAudio.p, 0f, Time.deltaTime * 10f);
-            camerZ = Mathf.Abs(camerZ);
+            cameraZ = Mathf.Abs(cameraZ);
         }
         f = accel + brake;
         f = Mathf.Clamp(f, 0f, 1f);
@@ -190,7 +190,7 @@ public class LineCarControl : MonoBehaviour {
             Body.rotation = Quaternion.Lerp(Body.rotation, target, Time.deltaTime * bodyRotationSpeed);
             Vector3 localPosition;
             localPosition.x = (localPosition.y = 0f);
-            localPosition.z = camerZ;
+            localPosition.z = cameraZ;
             target2 = Quaternion.Euler(0f, bodyRotationY * 0.4f * steer, 0f);
             cameraObj.transform.localPosition = Vector3.Lerp(cameraObj.transform.localPosition, localPosition, Time.deltaTime * 10f);
             cameraObj.transform.rotation = Quaternion.Lerp(cameraObj.transform.rotation, target2, Time.deltaTime * bodyRotationSpeed);
@@ -209,21 +209,21 @@ public class LineCarControl : MonoBehaviour {
         localEulerAngles.z = speedPointerAngleZ - CurrentSpeed / MaxSpeed * 180f;
         speedPointer.localEulerAngles = localEulerAngles;
         if (m_GearNum == 0) {
-            gearPoniterAngleZ = Mathf.Lerp(131f, -70f, 1f - m_GearFactor);
+            gearPointerAngleZ = Mathf.Lerp(131f, -70f, 1f - m_GearFactor);
         } else if (m_GearNum == 1) {
-            gearPoniterAngleZ = Mathf.Lerp(gear1AngleZ, -70f, m_GearFactor);
+            gearPointerAngleZ = Mathf.Lerp(gear1AngleZ, -70f, m_GearFactor);
         } else if (m_GearNum == 2) {
-            gearPoniterAngleZ = Mathf.Lerp(gear2AngleZ, -70f, m_GearFactor);
+            gearPointerAngleZ = Mathf.Lerp(gear2AngleZ, -70f, m_GearFactor);
         } else if (m_GearNum == 3) {
-            gearPoniterAngleZ = Mathf.Lerp(gear3AngleZ, -70f, m_GearFactor);
+            gearPointerAngleZ = Mathf.Lerp(gear3AngleZ, -70f, m_GearFactor);
         } else if (m_GearNum == 4) {
-            gearPoniterAngleZ = Mathf.Lerp(gear4AngleZ, -70f, m_GearFactor);
+            gearPointerAngleZ = Mathf.Lerp(gear4AngleZ, -70f, m_GearFactor);
         } else if (m_GearNum == 5) {
-            gearPoniterAngleZ = Mathf.Lerp(gear5AngleZ, -70f, m_GearFactor);
+            gearPointerAngleZ = Mathf.Lerp(gear5AngleZ, -70f, m_GearFactor);
         }
         Vector3 localEulerAngles2;
         localEulerAngles2.x = (localEulerAngles2.y = 0f);
-        localEulerAngles2.z = gearPoniterAngleZ;
+        localEulerAngles2.z = gearPointerAngleZ;
         gearPointer.transform.localEulerAngles = localEulerAngles2;
     }
 

@@ -91,7 +91,7 @@ public class GameMgr : Single<GameMgr>
         SingleMono<OverViewPresenter>.Instance.UpdateOverInfo(GamePlay.Instance.sprites[CarManager.Instance.cars.IndexOf(CarManager.Instance.currentCar)], score, coins, player.highScore);
     }
 
-    public void CotinueGame()
+    public void ContinueGame()
     {
         over = false;
         SingleMono<OverViewPresenter>.Instance.HidePanel();

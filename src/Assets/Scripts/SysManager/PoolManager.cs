@@ -37,7 +37,7 @@ public class PoolManager : Single<PoolManager>
         return go;
     }
 
-    public void HideObjet(GameObject go, bool isAI)
+    public void HideObject(GameObject go, bool isAI)
     {
         go.SetActive(false);
         carAIactive.Remove(go);

@@ -19,7 +19,7 @@ public class SetManager : Single<SetManager>
                     source.mute = value;
                 }
             }
-            SoundManager.Instance.musicAudioCSource.mute = value;
+            SoundManager.Instance.musicAudioSource.mute = value;
         }
     }
 

@@ -4,7 +4,7 @@ public class SoundManager : Single<SoundManager>
 {
     public string ResDir = "Sounds";
 
-    public AudioSource musicAudioCSource;
+    public AudioSource musicAudioSource;
 
     AudioSource effectAudioSource;
 
@@ -12,8 +12,8 @@ public class SoundManager : Single<SoundManager>
     {
         GameObject go = new GameObject("SoundManager");
         Object.DontDestroyOnLoad(go);
-        musicAudioCSource = go.AddComponent<AudioSource>();
-        musicAudioCSource.loop = true;
+        musicAudioSource = go.AddComponent<AudioSource>();
+        musicAudioSource.loop = true;
         effectAudioSource = go.AddComponent<AudioSource>();
     }
 
@@ -32,7 +32,7 @@ public class SoundManager : Single<SoundManager>
 
     public void PlayBGM(string name)
     {
-        musicAudioCSource.clip = Resources.Load<AudioClip>(ResDir + "/" + name);
+        musicAudioSource.clip = Resources.Load<AudioClip>(ResDir + "/" + name);
         PlayBGM();
     }
 
@@ -40,11 +40,11 @@ public class SoundManager : Single<SoundManager>
     {
         if (SetManager.Instance.SoundMute)
         {
-            musicAudioCSource.Stop();
+            musicAudioSource.Stop();
         }
         else
         {
-            musicAudioCSource.Play();
+            musicAudioSource.Play();
         }
     }
 }

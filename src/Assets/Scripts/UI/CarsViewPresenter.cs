@@ -13,7 +13,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
         ShowCurrCar();
         UpdateCoin();
 
-        if (!SoundManager.Instance.musicAudioCSource.isPlaying)
+        if (!SoundManager.Instance.musicAudioSource.isPlaying)
         {
             SoundManager.Instance.PlayBGM("music_muscle");
         }
@@ -55,7 +55,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
                 LevelViewPresenter.Instance.ShowPanel();
                 break;
             case CarsViewEvent.Set:
-                SetViewPresenter.Instance.ShowSeting();
+                SetViewPresenter.Instance.ShowSetting();
                 break;
             case CarsViewEvent.Color:
                 SetViewPresenter.Instance.ShowColor();

@@ -77,7 +77,7 @@ public class PauseView : ViewMono<PauseViewPresenter>
         imgWheel.overrideSprite = sprOnOff[0];
     }
 
-    public void SelTile()
+    public void SelTilt()
     {
         imgButton.overrideSprite = sprOnOff[1];
         imgTilt.overrideSprite = sprOnOff[0];

@@ -29,7 +29,7 @@ public class ViewPresenterMono<Mediator, View> : SingleMono<Mediator>
         ViewComponent.OnSendMessage += Execute;//视图指令如何处理?
     }
 
-    protected virtual void CleartPanel()
+    protected virtual void ClearPanel()
     {
 
     }

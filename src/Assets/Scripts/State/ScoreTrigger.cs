@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class ScoreTirgger : MonoBehaviour {
+public class ScoreTrigger : MonoBehaviour {
     private void OnTriggerEnter(Collider col) {
         if (col.tag == "AI") {
         }
