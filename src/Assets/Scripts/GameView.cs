@@ -18,7 +18,7 @@ public class GameView : ViewMono<GameViewPresenter>
         imgFull = GetImage("imgFull");
     }
 
-    void BTN(GameObject go, bool b)
+    void SendButtonState(GameObject go, bool b)
     {
         switch (go.name)
         {
@@ -98,12 +98,12 @@ public class GameView : ViewMono<GameViewPresenter>
 
     void OnUp(GameObject go)
     {
-        BTN(go, false);
+        SendButtonState(go, false);
     }
 
     void OnDown(GameObject go)
     {
-        BTN(go, true);
+        SendButtonState(go, true);
     }
 
     public void SetCamState(CameraType camId)

@@ -17,10 +17,10 @@ public class GameViewPresenter : ViewPresenterMono<GameViewPresenter,GameView>
 
 
 
-    protected override void Execute(string vv, object o)
+    protected override void Execute(string eventName, object o)
     {
-        base.Execute(vv, o);
-        GameViewEvent eventID = (GameViewEvent) Enum.Parse(typeof(GameViewEvent), vv);
+        base.Execute(eventName, o);
+        GameViewEvent eventID = (GameViewEvent) Enum.Parse(typeof(GameViewEvent), eventName);
         switch (eventID)
         {
             case GameViewEvent.Left:

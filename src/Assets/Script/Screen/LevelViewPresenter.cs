@@ -9,10 +9,10 @@ public class LevelViewPresenter : ViewPresenterMono<LevelViewPresenter,LevelView
 
   
 
-    protected override void Execute(string vv, object o)
+    protected override void Execute(string eventName, object o)
     {
-        base.Execute(vv, o);
-        LevelViewEvent eventID = (LevelViewEvent)Enum.Parse(typeof(LevelViewEvent), vv);
+        base.Execute(eventName, o);
+        LevelViewEvent eventID = (LevelViewEvent)Enum.Parse(typeof(LevelViewEvent), eventName);
         switch (eventID)
         {
             case LevelViewEvent.Back:

@@ -22,10 +22,10 @@ public class MenuViewPresenter : ViewPresenterMono<MenuViewPresenter,MenuView>
     }
 
 
-    protected override void Execute(string vv, object o)
+    protected override void Execute(string eventName, object o)
     {
-        base.Execute(vv, o);
-        MenuViewEvent eventID = (MenuViewEvent)Enum.Parse(typeof(MenuViewEvent), vv);
+        base.Execute(eventName, o);
+        MenuViewEvent eventID = (MenuViewEvent)Enum.Parse(typeof(MenuViewEvent), eventName);
 
         switch (eventID)
         {

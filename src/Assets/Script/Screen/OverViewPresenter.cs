@@ -6,10 +6,10 @@ public class OverViewPresenter : ViewPresenterMono<OverViewPresenter,OverView>
 {
 
 
-    protected override void Execute(string vv, object o)
+    protected override void Execute(string eventName, object o)
     {
-        base.Execute(vv, o);
-        OverViewEvent eventID = (OverViewEvent)Enum.Parse(typeof(OverViewEvent), vv);
+        base.Execute(eventName, o);
+        OverViewEvent eventID = (OverViewEvent)Enum.Parse(typeof(OverViewEvent), eventName);
 
 
 

@@ -7,11 +7,11 @@ public class PauseViewPresenter : ViewPresenterMono<PauseViewPresenter,PauseView
 
 
 
-    protected override void Execute(string vv, object o)
+    protected override void Execute(string eventName, object o)
     {
-        base.Execute(vv, o);
+        base.Execute(eventName, o);
 
-        PauseViewEvent eventId = (PauseViewEvent)Enum.Parse(typeof(PauseViewEvent), vv);
+        PauseViewEvent eventId = (PauseViewEvent)Enum.Parse(typeof(PauseViewEvent), eventName);
         switch (eventId)
         {
             case PauseViewEvent.Menu:

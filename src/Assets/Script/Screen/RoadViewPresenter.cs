@@ -16,11 +16,11 @@ public class RoadViewPresenter : ViewPresenterMono<RoadViewPresenter,RoadView>
     }
 
 
-    protected override void Execute(string vv, object o)
+    protected override void Execute(string eventName, object o)
     {
-        base.Execute(vv, o);
+        base.Execute(eventName, o);
 
-        RoadViewEvent eventId = (RoadViewEvent)Enum.Parse(typeof(RoadViewEvent), vv);
+        RoadViewEvent eventId = (RoadViewEvent)Enum.Parse(typeof(RoadViewEvent), eventName);
         switch (eventId)
         {
             case RoadViewEvent.Back:
@@ -37,8 +37,8 @@ public class RoadViewPresenter : ViewPresenterMono<RoadViewPresenter,RoadView>
                 break;
 
             case RoadViewEvent.Road2:
-                int ROAD2_LOCKED = PlayerPrefs.GetInt("ROAD2_LOCKED",0);
-                if (ROAD2_LOCKED ==1)
+                int road2Locked = PlayerPrefs.GetInt("ROAD2_LOCKED",0);
+                if (road2Locked ==1)
                 {
                     ViewComponent.ShowLoading(true);
                     currentScene = 2;

@@ -5,11 +5,11 @@ using UnityEngine.SceneManagement;
 public class SetViewPresenter : ViewPresenterMono<SetViewPresenter,SetView>
 {
 
-    protected override void Execute(string vv, object o)
+    protected override void Execute(string eventName, object o)
     {
-        base.Execute(vv, o);
+        base.Execute(eventName, o);
 
-        SetViewEvent eventId = (SetViewEvent)Enum.Parse(typeof(SetViewEvent), vv);
+        SetViewEvent eventId = (SetViewEvent)Enum.Parse(typeof(SetViewEvent), eventName);
         switch (eventId)
         {
             case SetViewEvent.Sound:

@@ -13,11 +13,11 @@ public class ShareViewPresenter : ViewPresenterMono<ShareViewPresenter,ShareView
     }
 
 
-    protected override void Execute(string vv, object o)
+    protected override void Execute(string eventName, object o)
     {
-        base.Execute(vv, o);
+        base.Execute(eventName, o);
 
-        ShareViewEvent eventId = (ShareViewEvent)Enum.Parse(typeof(ShareViewEvent), vv);
+        ShareViewEvent eventId = (ShareViewEvent)Enum.Parse(typeof(ShareViewEvent), eventName);
         switch (eventId)
         {
             case ShareViewEvent.Left:

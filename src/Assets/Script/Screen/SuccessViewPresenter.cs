@@ -6,11 +6,11 @@ public class SuccessViewPresenter : ViewPresenterMono<SuccessViewPresenter,Succe
 {
 
 
-    protected override void Execute(string vv, object o)
+    protected override void Execute(string eventName, object o)
     {
-        base.Execute(vv, o);
+        base.Execute(eventName, o);
 
-        SuccessViewEvent eventId = (SuccessViewEvent)Enum.Parse(typeof(SuccessViewEvent), vv);
+        SuccessViewEvent eventId = (SuccessViewEvent)Enum.Parse(typeof(SuccessViewEvent), eventName);
 
 
         switch (eventId)

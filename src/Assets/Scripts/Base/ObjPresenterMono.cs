@@ -9,7 +9,7 @@ public class ObjPresenterMono<Mediator,View> : SingleMono<Mediator>  where Media
         InitObj();
     }
     
-    protected virtual void Execute(string vv,object o)
+    protected virtual void Execute(string eventName,object o)
     {
         
     }

@@ -9,7 +9,7 @@ public class SpawnCar : MonoBehaviour
 
     private bool can = true;
 
-    int[] strs = new int[] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9 };
+    int[] carNumbers = new int[] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9 };
 
     private List<GameObject> aiList = new List<GameObject>();
     // Use this for initialization
@@ -26,8 +26,8 @@ public class SpawnCar : MonoBehaviour
         {
             if (PoolManager.Instance.carAIactive.Count < 60)
             {
-                int num = Random.Range(0, strs.Length);
-                var car = PoolManager.Instance.GetObject("CarAI" + strs[num],true);
+                int num = Random.Range(0, carNumbers.Length);
+                var car = PoolManager.Instance.GetObject("CarAI" + carNumbers[num],true);
                 car.transform.position = transform.position;
                 car.transform.rotation = transform.rotation;
                 car.SendMessage("BeforeGetObject",SendMessageOptions.DontRequireReceiver);

@@ -36,7 +36,7 @@ public class InputSystem : MonoBehaviour {
 
     private Vector3 curAc;
 
-    private float GetAxisH;
+    private float accelAxis;
 
     private bool accelInput;
 
@@ -134,8 +134,8 @@ public class InputSystem : MonoBehaviour {
         }
         if (accelInput) {
             curAc = Vector3.Lerp(curAc, Input.acceleration - Vector3.zero, Time.deltaTime / accelSmooth);
-            GetAxisH = Mathf.Clamp(curAc.x * accelSensibility, -1f, 1f);
-            steerInput = GetAxisH;
+            accelAxis = Mathf.Clamp(curAc.x * accelSensibility, -1f, 1f);
+            steerInput = accelAxis;
             steerInput = steerInput * 1.5f;
         }
         if (sWheelControl) {

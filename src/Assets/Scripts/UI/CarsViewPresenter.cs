@@ -19,10 +19,10 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
         }
     }
 
-    protected override void Execute(string vv, object o)
+    protected override void Execute(string eventName, object o)
     {
-        base.Execute(vv, o);
-        CarsViewEvent carEvent = (CarsViewEvent) System.Enum.Parse(typeof(CarsViewEvent), vv);
+        base.Execute(eventName, o);
+        CarsViewEvent carEvent = (CarsViewEvent) System.Enum.Parse(typeof(CarsViewEvent), eventName);
         switch (carEvent)
         {
             case CarsViewEvent.Back:

@@ -15,10 +15,10 @@ public class FailViewPresenter : ViewPresenterMono<FailViewPresenter, FailView>
         base.ShowPanel();
     }
 
-    protected override void Execute(string vv, object o)
+    protected override void Execute(string eventName, object o)
     {
-        base.Execute(vv, o);
-        FailViewEvent successEvent = (FailViewEvent) Enum.Parse(typeof(FailViewEvent), vv);
+        base.Execute(eventName, o);
+        FailViewEvent successEvent = (FailViewEvent) Enum.Parse(typeof(FailViewEvent), eventName);
         switch (successEvent)
         {
             case FailViewEvent.Restart:

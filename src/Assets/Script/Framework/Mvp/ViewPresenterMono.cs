@@ -18,7 +18,7 @@ public class ViewPresenterMono<Mediator, View> : SingleMono<Mediator>
 
     }
 
-    protected virtual void Execute(string vv,object o)
+    protected virtual void Execute(string eventName,object o)
     {
 
     }
