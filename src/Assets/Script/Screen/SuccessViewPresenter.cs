@@ -19,7 +19,7 @@ public class SuccessViewPresenter : ViewPresenterMono<SuccessViewPresenter,Succe
                 SceneManager.LoadScene(SceneManager.GetActiveScene().name);
                 break;
             case SuccessViewEvent.Menu:
-                SceneManager.LoadScene(GameMgr.Instance.garageName); ;
+                SceneManager.LoadScene(GameMgr.Instance.garageName);
                 break;
 
             case SuccessViewEvent.Next:

@@ -112,7 +112,7 @@ public class LineCarControl : MonoBehaviour {
 
     private void Awake() {
         SetupCrashFire();
-        if (SceneManager.GetActiveScene().name == "Garage") {
+        if (SceneManager.GetActiveScene().name == GameMgr.Instance.garageName) {
             cameraObj.SetActive(false);
         }
         lineCarAudio = GetComponent<LineCarAudio>();
@@ -178,7 +178,7 @@ public class LineCarControl : MonoBehaviour {
             speed = Mathf.Lerp(speed, 2f, Time.deltaTime * 5f);
             transform.Translate(Vector3.forward * Time.deltaTime * speed);
         } else {
-            if (speed * 3.6f >= MaxSpeed) {
+            if (CurrentSpeed >= MaxSpeed) {
                 speed = MaxSpeed * 0.27778f;
             }
             if (speed < 7.77778f) {
@@ -202,10 +202,8 @@ public class LineCarControl : MonoBehaviour {
 
     private void SetPointerAngle() {
         Vector3 localEulerAngles;
-        Vector3 euler = speedPointer.localEulerAngles;
-        localEulerAngles.x = euler.x;
-        Vector3 euler2 = speedPointer.localEulerAngles;
-        localEulerAngles.y = euler2.y;
+        localEulerAngles.x = speedPointer.localEulerAngles.x;
+        localEulerAngles.y = speedPointer.localEulerAngles.y;
         localEulerAngles.z = speedPointerAngleZ - CurrentSpeed / MaxSpeed * 180f;
         speedPointer.localEulerAngles = localEulerAngles;
         if (m_GearNum == 0) {
@@ -248,13 +246,13 @@ public class LineCarControl : MonoBehaviour {
     }
 
     private void CalculateGearFactor() {
-        float value = Mathf.InverseLerp(0.2f * (float)m_GearNum, 0.2f * (float)(m_GearNum + 1), Mathf.Abs(CurrentSpeed / MaxSpeed));
+        float value = Mathf.InverseLerp(0.2f * m_GearNum, 0.2f * (m_GearNum + 1), Mathf.Abs(CurrentSpeed / MaxSpeed));
         m_GearFactor = Mathf.Lerp(m_GearFactor, value, Time.deltaTime * 5f);
     }
 
     private void CalculateRevs() {
         CalculateGearFactor();
-        float num = (float)m_GearNum / (float)NoOfGears;
+        float num = (float)m_GearNum / NoOfGears;
         float b = ULerp(0f, 1f, CurveFactor(num));
         float b2 = ULerp(1f, 1f, num);
         Revs = ULerp(b, b2, m_GearFactor);

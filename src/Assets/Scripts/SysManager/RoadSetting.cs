@@ -36,7 +36,7 @@ public class RoadSetting : MonoBehaviour {
                 roads[currentRoad - 1].gameObject.SetActive(false);
             }
         }
-        v.z = (float)roads.Length * distance + roads[currentRoad].gameObject.transform.localPosition.z;
+        v.z = roads.Length * distance + roads[currentRoad].gameObject.transform.localPosition.z;
         roads[currentRoad].transform.localPosition = v;
         currentRoad++;
         if (currentRoad > roads.Length - 1) {
